@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Btn_Play has an empty body, so a button bound to it does nothing.
-/// </summary>
 public class MainButtons : MonoBehaviour {
 
 	// Use this for initialization
@@ -16,7 +13,7 @@ public class MainButtons : MonoBehaviour {
 	}
 	public void Btn_Play()
 	{
-	
+		Application.LoadLevel(1);
 	}
 	
 	
