@@ -69,14 +69,14 @@ namespace UnityEngine
             return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
         }
 
-        internal static IEnumerable<Collider> Colliders()
+        internal static List<Collider> Colliders()
         {
             return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled).ToList();
         }
 
         static void Triggers()
         {
-            var cols = Colliders().ToList();
+            var cols = Colliders();
             var overlaps = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)

@@ -34,7 +34,7 @@ public class JobTests
 
     static void Do(params string[] commands) { foreach (var c in commands) Host.Do(c); }
     static GameObject O(string name) { return GameObject.Find(name); }
-    static bool Shown(string name) { return O(name).activeSelf; }
+    static bool Shown(string name) { return O(name).activeInHierarchy; }
     static string Text(string name) { return O(name).GetComponent<TextMesh>().text; }
     static TimeController Timer { get { return O("MainCamera").GetComponent<TimeController>(); } }
 
