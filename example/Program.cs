@@ -32,8 +32,10 @@ public static class Host
 
     static List<GameObject> made;
 
+    /// <summary>Starts the game at a scene; later loads keep the time scale, as the engine does.</summary>
     public static void Load(int level)
     {
+        Time.timeScale = 1;
         Engine.Builder = Build;
         Engine.Load(level);
     }

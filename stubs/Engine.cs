@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -27,7 +28,7 @@ namespace UnityEngine
         public static void Load(int n)
         {
             objects.Clear(); coroutines.Clear(); touching.Clear();
-            now = 0; pendingLevel = -1; Time.timeScale = 1;
+            now = 0; pendingLevel = -1;
             Application.loadedLevel = n;
             var report = Report;
             Report = null;
@@ -42,7 +43,7 @@ namespace UnityEngine
         {
             Time.deltaTime = dt * Time.timeScale;
             now += Time.deltaTime;
-            var scripts = Scripts();
+            var scripts = Live<MonoBehaviour>();
             foreach (var s in scripts)
                 if (s.enabled && !s.started && s.gameObject.activeInHierarchy) { s.started = true; Call(s, "Start"); }
             Triggers();
@@ -61,18 +62,16 @@ namespace UnityEngine
         /// <summary>Calls OnDrawGizmos on the scripts of every active object.</summary>
         public static void DrawGizmos()
         {
-            foreach (var s in Scripts()) Call(s, "OnDrawGizmos");
+            foreach (var s in Live<MonoBehaviour>()) Call(s, "OnDrawGizmos");
         }
 
-        static List<MonoBehaviour> Scripts()
+        /// <summary>The components of a kind on active objects.</summary>
+        static List<T> Live<T>()
         {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
         }
 
-        internal static List<Collider> Colliders()
-        {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled).ToList();
-        }
+        internal static List<Collider> Colliders() { return Live<Collider>().Where(c => c.enabled).ToList(); }
 
         static void Triggers()
         {
@@ -95,11 +94,11 @@ namespace UnityEngine
         /// <summary>Calls a method of any visibility by name; an exception is printed, as the engine does.</summary>
         internal static bool Call(object target, string method, params object[] args)
         {
-            var m = target.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+            var m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
             if (m == null) return false;
             try { m.Invoke(target, args); }
-            catch (System.Reflection.TargetInvocationException e) { Fail(target, method, e.InnerException); }
+            catch (TargetInvocationException e) { Fail(target, method, e.InnerException); }
             return true;
         }
 
