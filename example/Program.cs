@@ -132,8 +132,9 @@ public static class Host
             "dooropen", "doorclose", "fixCrane", "buttonrotate", "buttonrotate2", "LSB", "diggerIcon", "play" };
         for (int i = 0; i < buttons.Length; i++)
             Solid(buttons[i], Utils.getX(40 + 60 * (i % 12)), Utils.getY(420 - 60 * (i / 12)), -70, 40);
-        GameObject.Find("buttonPaused").tag = "pause";
-        GameObject.Find("buttonPaused").GetComponent<BoxCollider>().enabled = false;
+        var pause = GameObject.Find("buttonPaused");
+        pause.tag = "pause";
+        pause.GetComponent<BoxCollider>().enabled = false;
         GameObject.Find("play").AddComponent<MainButtons>();
         foreach (var name in new[] { "timeTM", "cashh", "count" }) Make(name, 0, 0, -90).AddComponent<TextMesh>();
         GameObject.Find("cashh").GetComponent<TextMesh>().text = "0 $";

@@ -33,7 +33,7 @@ public class CollisionDetection : MonoBehaviour {
 		case "tank1": counterarrowtank = 1; break;
 		case "heli": counterarrowheli = 1; break;
 		case "bike": counterarrowbike = 1; break;
-		case "bikehouse": counterarrowbike = 2; break;
+		case "bikehouse":
 		case "bikedestinationenemy": counterarrowbike = 2; break;
 		}
 		enemy(other.name, true);

@@ -1,9 +1,8 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// On the bus, off until busmove turns it on after a crash: shows the explosion, then fails the
-/// level 2 s later as busmove's lvlfailed does.
+/// level through busmove's own lvlfailed.
 /// </summary>
 public class blast : MonoBehaviour {
 	
@@ -12,13 +11,6 @@ public class blast : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		explosion.SetActive(true);
-		StartCoroutine("lvlfailed");
-	}
-	
-	IEnumerator lvlfailed()
-	{
-		yield return new WaitForSeconds(2);
-		GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
-		Time.timeScale = 0;
+		GetComponent<busmove>().StartCoroutine("lvlfailed");
 	}
 }
