@@ -250,16 +250,15 @@ public class TimeController : MonoBehaviour {
 							}
 						}
 						
-				// This runs for any tap that hits a collider, not only fire2. Any hit then starts
-				// the 2-second lockout of the fire2 attack.
+				// Only a tap on fire2 starts the 2-second lockout of the fire2 attack.
 				if(attack2delay2 == false)
 				{
-					StartCoroutine("attack2delaaay");
 					
 					
 					
 					if(hit.collider.gameObject== fire2)
 					{
+					StartCoroutine("attack2delaaay");
 					// fire2 equips the axe and fire3 the rod, and both share the attack2delay
 					// cooldown.
 					axe.SetActive(true);

@@ -143,6 +143,9 @@ public class JobTests
         Assert.Equal(2, TimeController.elephanthealthcounter);
         Do("move player 0 0 0", "wait 2.1", "tap fire3");
         Assert.Equal(2, TimeController.elephanthealthcounter);
+
+        Play(3, "wait 4", "move player 0 0 -30", "tap breakbus", "tap fire2");
+        Assert.Equal(1, TimeController.elephanthealthcounter);
     }
 
     [Fact]
