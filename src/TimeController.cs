@@ -154,65 +154,65 @@ public class TimeController : MonoBehaviour {
 		{
 			// An int plus a string concatenates, giving "100 $". Scenes not listed here keep the
 			// label's existing text.
-			cashh.text =100+" $".ToString();
+			cashh.text =100+" $";
 		}
 		
 		if(Application.loadedLevel==4)
 		{
-			cashh.text =150+" $".ToString();
+			cashh.text =150+" $";
 		}
 		
 		if(Application.loadedLevel==5)
 		{
-			cashh.text =250+" $".ToString();
+			cashh.text =250+" $";
 		}
 		
 		
 		
 		if(Application.loadedLevel==6)
 		{
-			cashh.text =300+" $".ToString();
+			cashh.text =300+" $";
 		}
 		
 		
 		
 		if(Application.loadedLevel==7)
 		{
-			cashh.text =350+" $".ToString();
+			cashh.text =350+" $";
 		}
 		
 		
 
 		if(Application.loadedLevel==8)
 		{
-			cashh.text =400+" $".ToString();
+			cashh.text =400+" $";
 		}
 		
 		
 		if(Application.loadedLevel==9)
 		{
-			cashh.text =450+" $".ToString();
+			cashh.text =450+" $";
 		}
 		
 		
 		
 		if(Application.loadedLevel==10)
 		{
-			cashh.text =500+" $".ToString();
+			cashh.text =500+" $";
 		}
 		
 		
 		
 		if(Application.loadedLevel==11)
 		{
-			cashh.text =600+" $".ToString();
+			cashh.text =600+" $";
 		}
 		
 		
 		
 		if(Application.loadedLevel==12)
 		{
-			cashh.text =650+" $".ToString();
+			cashh.text =650+" $";
 		}
 		
 		
