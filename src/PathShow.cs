@@ -17,9 +17,7 @@ public class PathShow : MonoBehaviour {
 		// Index 0 is this object's own transform, so the first segment joins entries 1 and 2.
 		if( i > 1 && AllPaths[i] != transform)
 		{
-			int prev = i - 1;
-			
-			Gizmos.DrawLine(AllPaths[prev].position, AllPaths[i].position);
+			Gizmos.DrawLine(AllPaths[i - 1].position, AllPaths[i].position);
 		}
 	}
 }

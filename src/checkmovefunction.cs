@@ -18,7 +18,5 @@ public class checkmovefunction : MonoBehaviour
     void Update()
     {
 
-        // At the default 6, this is 0.1 per frame at 60 fps.
-        float step = speed2 * Time.deltaTime;
     }
 }
